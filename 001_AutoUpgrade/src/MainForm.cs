@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.Collections;
 using System.Xml;
+using Upgrade;
 
 namespace AutoUpgrade
 {
