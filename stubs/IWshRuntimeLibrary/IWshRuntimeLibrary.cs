@@ -35,7 +35,7 @@ namespace IWshRuntimeLibrary
 
             public void Save()
             {
-                string folder = Path.GetDirectoryName(pathLink);
+                string folder = Path.GetDirectoryName(pathLink.Replace('\\', Path.DirectorySeparatorChar));
                 if (folder != "")
                 {
                     Directory.CreateDirectory(folder);

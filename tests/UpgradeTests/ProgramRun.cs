@@ -29,10 +29,14 @@ namespace UpgradeTests
             return dir;
         }
 
-        public static Process Start(string dir, string exe, string args = "")
+        public static Process Start(string dir, string exe, string args = "", string home = null)
         {
             var psi = new ProcessStartInfo("mono", exe + " " + args) { WorkingDirectory = dir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            if (home != null)
+            {
+                psi.EnvironmentVariables["HOME"] = home;
+            }
             return Process.Start(psi);
         }
 
@@ -65,7 +69,7 @@ namespace UpgradeTests
             throw new TimeoutException("no window “" + title + "”");
         }
 
-        /// <summary>Answers the dialog with that title by keys (Return presses its first button).</summary>
+        /// <summary>Answers the dialog with that title by keys (Return presses its first button); a dialog without a title is found by its button "OK".</summary>
         public static void Answer(string title, string keys = "Return")
         {
             string id = WaitWindow(title);
