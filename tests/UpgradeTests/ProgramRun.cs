@@ -40,9 +40,15 @@ namespace UpgradeTests
             return Process.Start(psi);
         }
 
-        static string Run(string file, string args)
+        /// <summary>Runs the test driver in a program folder, so that it calls the programs' own methods there, and returns what it prints.</summary>
+        public static string Drive(string dir, string args)
         {
-            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = false, StandardOutputEncoding = System.Text.Encoding.UTF8 };
+            return Run("mono", "Driver.exe " + args, dir);
+        }
+
+        static string Run(string file, string args, string dir = null)
+        {
+            var psi = new ProcessStartInfo(file, args) { WorkingDirectory = dir ?? Bin, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = false, StandardOutputEncoding = System.Text.Encoding.UTF8 };
             using (Process p = Process.Start(psi))
             {
                 string output = p.StandardOutput.ReadToEnd();
