@@ -173,7 +173,7 @@ namespace AutoUpgrade
             {
                 string SavePatch = Application.StartupPath + "\\" + sServerVer;
                 DirectoryInfo di = new DirectoryInfo(SavePatch);
-                if (di.Exists == true && File.Exists(SavePatch + "\\OK.Flag") == true)
+                if (di.Exists == true && File.Exists(SavePatch + "\\OK.FLAG") == true)
                 {
                     sShowTipFormFlag = "复制";
                     ShowUpgradeForm();
@@ -284,7 +284,7 @@ namespace AutoUpgrade
             {
                 return false;
             }
-            string XmlSavePath = Application.StartupPath + "\\LoadFile.xml";
+            string XmlSavePath = Application.StartupPath + "\\LoadFile.Xml";
             if (!File.Exists(XmlSavePath))
             {
                 sError = "远程缺少LoadFile这个配置文件!";

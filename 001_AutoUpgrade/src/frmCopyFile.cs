@@ -104,7 +104,7 @@ namespace AutoUpgrade
 
             //清理升级后运行的日志文件
             string LoadFilePath = Application.StartupPath + "\\LoadFile.Xml";
-            string Upgrade_AutoRunDll = Application.StartupPath + "\\UpgradeConfig.Xml";
+            string Upgrade_AutoRunDll = Application.StartupPath + "\\UpgradeConfig.xml";
             if (System.IO.File.Exists(LoadFilePath))
                 System.IO.File.Delete(LoadFilePath);
 
@@ -165,8 +165,8 @@ namespace AutoUpgrade
         /// <param name="sAppCaption">启动应用程序的开始名称</param>
         private bool CheckAppIsRun(string RunAppName, string RunUpgradeName, string sAppCaption)
         {
-            System.IO.FileInfo fiMainfile = new System.IO.FileInfo(RunAppName);
-            System.IO.FileInfo fiUpgradefile = new System.IO.FileInfo(RunUpgradeName);
+            System.IO.FileInfo fiMainfile = new System.IO.FileInfo(RunAppName.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+            System.IO.FileInfo fiUpgradefile = new System.IO.FileInfo(RunUpgradeName.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             RunAppName = fiMainfile.Name.Replace(fiMainfile.Extension, "");
             RunUpgradeName = fiUpgradefile.Name.Replace(fiUpgradefile.Extension, "");
             sApplicationName = RunAppName;
@@ -279,7 +279,7 @@ namespace AutoUpgrade
             }
 
             //copy  目录中的文件
-            string sNewDir = diDirectoryName.FullName.Replace("\\" + sVer, "");
+            string sNewDir = diDirectoryName.FullName.Replace(System.IO.Path.DirectorySeparatorChar + sVer, "");
             System.IO.DirectoryInfo diNewDir = new System.IO.DirectoryInfo(sNewDir);
             if (!diNewDir.Exists)
             {

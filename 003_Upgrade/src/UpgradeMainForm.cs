@@ -417,8 +417,8 @@ namespace Upgrade
                         Application.Exit();
                         return;
                     }
-                    FileInfo fileMainPath = new FileInfo(sMainProcessName);
-                    FileInfo fileUpgradePath=new FileInfo(sUpGradeProcessName);
+                    FileInfo fileMainPath = new FileInfo(sMainProcessName.Replace('\\', Path.DirectorySeparatorChar));
+                    FileInfo fileUpgradePath=new FileInfo(sUpGradeProcessName.Replace('\\', Path.DirectorySeparatorChar));
                     sMainProcessName = fileMainPath.Name.Replace(fileMainPath.Extension, "");
                     sUpGradeProcessName = fileUpgradePath.Name.Replace(fileUpgradePath.Extension, "");
 
@@ -538,7 +538,7 @@ namespace Upgrade
                 tbAppServer.Text = "http://" + tbAppServer.Text.Trim();
             }
             xAppLay.SetAttribute("名称",tbAppServer.Text.Trim());
-            xAppLay.OwnerDocument.Save(Application.StartupPath + "\\ConfigInfo.Xml");
+            xAppLay.OwnerDocument.Save(Application.StartupPath + "\\ConfigInfo.xml");
             return true;			
         }
         private void BeginUpdata()
@@ -583,7 +583,7 @@ namespace Upgrade
             }
 
             string sLoadFileXml = Application.StartupPath + "\\LoadFile.Xml";
-            string sConfigXmlXml = Application.StartupPath + "\\UpgradeConfig.Xml";
+            string sConfigXmlXml = Application.StartupPath + "\\UpgradeConfig.xml";
             if (System.IO.File.Exists(sLoadFileXml))
             {
                 System.IO.File.Delete(sLoadFileXml);
@@ -644,7 +644,7 @@ namespace Upgrade
             sProjectName = xConfigXml.GetAttribute("项目");
             string sUpDataServer = xConfigXml.GetAttribute("名称");//变化的WEB升级文件路径
             string sFile = "/ConfigFile/LoadFile.Xml";
-            string sLoadFile = sUpPath + "\\LoadFile.xml";
+            string sLoadFile = sUpPath + "\\LoadFile.Xml";
             //服务器端文件路径
             string sWebPath = "";
             sUpDataServer = sUpDataServer + "/" + GetServiceName(xConfigXml.GetAttribute("服务").Substring(1));
@@ -1150,7 +1150,7 @@ namespace Upgrade
             sError = "";
             if (xSqlConfig.GetAttribute("目录") != "")
             {
-                string FilePath = System.Windows.Forms.Application.StartupPath + "\\" + sServerVer + xSqlConfig.GetAttribute("目录");
+                string FilePath = System.Windows.Forms.Application.StartupPath + xSqlConfig.GetAttribute("目录");
                 if (Directory.Exists(FilePath))
                 {
                     DirectoryInfo f = new DirectoryInfo(FilePath);
