@@ -371,7 +371,7 @@ namespace AutoUpgrade
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "开始更新文件";
             this.VisibleChanged += new System.EventHandler(this.frmCopyFile_VisibleChanged);
-            this.Load += new System.EventHandler(this.frmCopyFile_Load);
+            this.Shown += new System.EventHandler(this.frmCopyFile_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

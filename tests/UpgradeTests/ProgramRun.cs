@@ -29,9 +29,9 @@ namespace UpgradeTests
             return dir;
         }
 
-        public static Process Start(string dir, string exe, string args = "", string home = null)
+        public static Process Start(string dir, string exe, string args = "", string home = null, bool readOutput = false)
         {
-            var psi = new ProcessStartInfo("mono", exe + " " + args) { WorkingDirectory = dir, UseShellExecute = false };
+            var psi = new ProcessStartInfo("mono", exe + " " + args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = readOutput };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (home != null)
             {
@@ -81,6 +81,14 @@ namespace UpgradeTests
             string id = WaitWindow(title);
             Thread.Sleep(300);
             Run("xdotool", "windowfocus --sync " + id + " key " + keys);
+        }
+
+        /// <summary>Clicks the button (or other window) with that title.</summary>
+        public static void Click(string title)
+        {
+            string id = WaitWindow(title);
+            Thread.Sleep(300);
+            Run("xdotool", "mousemove --window " + id + " 10 8 click 1");
         }
 
         public static void AssertEnds(Process p, int seconds = 60)

@@ -9,7 +9,7 @@ using System.Xml;
 namespace UpgradeTests
 {
     /// <summary>The web server and SQL Server stand-in, started on free ports with a copy of the sample content.</summary>
-    sealed class StandIn : IDisposable
+    public sealed class StandIn : IDisposable
     {
         public static readonly string Repo = Path.GetFullPath(Path.Combine(ProgramRun.Bin, "../../../../.."));
         public readonly string Root = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
