@@ -59,6 +59,15 @@ namespace Driver
                     };
                     Application.Run(form);
                     break;
+                case "upgradeform":
+                    // the manual upgrade window as Upgrade.exe opens it with that argument
+                    Upgrade.UpgradeMainForm upgrade = new Upgrade.UpgradeMainForm(args[1]);
+                    foreach (string name in new[] { "txtUserName", "tbAppServer" })
+                    {
+                        Console.WriteLine(name + "=" + ((Control)Field(upgrade, name)).Text);
+                    }
+                    Console.WriteLine("rbSelectUpdate=" + ((RadioButton)Field(upgrade, "rbSelectUpdate")).Checked + " rbAllUpdate=" + ((RadioButton)Field(upgrade, "rbAllUpdate")).Checked);
+                    break;
             }
             Console.WriteLine("sError=" + sError);
         }

@@ -6,11 +6,28 @@ using Xunit;
 
 namespace UpgradeTests
 {
-    /// <summary>One upgrade of an old install (local version 1.0.0.0) to the sample's 1.0.2.0, with an unchanged and a changed file.</summary>
-    public sealed class OldInstallUpgrade : System.IDisposable
+    /// <summary>An install upgraded once against its own stand-in, shared by the tests of one class.</summary>
+    public abstract class UpgradeRun : System.IDisposable
     {
         public readonly StandIn StandIn = new StandIn();
-        public readonly string Dir, Output;
+        public string Dir;
+
+        /// <summary>A statement run through the local database code of a program: "001" or "003".</summary>
+        public string Sql(string program, string sql)
+        {
+            return ProgramRun.Drive(Dir, "sql " + program + " \"" + sql + "\"");
+        }
+
+        public void Dispose()
+        {
+            StandIn.Dispose();
+        }
+    }
+
+    /// <summary>One upgrade of an old install (local version 1.0.0.0) to the sample's 1.0.2.0, with an unchanged and a changed file.</summary>
+    public sealed class OldInstallUpgrade : UpgradeRun
+    {
+        public readonly string Output;
 
         public OldInstallUpgrade()
         {
@@ -21,16 +38,6 @@ namespace UpgradeTests
             File.Copy(library, Path.Combine(Dir, "Same.dll"));
             File.Copy(Path.Combine(ProgramRun.Bin, "System.Buffers.dll"), Path.Combine(Dir, "Changed.dll"));
             Output = AutoUpgradeTests.Start(Dir, "admin 123 Laundry", true).StandardOutput.ReadToEnd();
-        }
-
-        public string Sql(string sql)
-        {
-            return ProgramRun.Drive(Dir, "sql 001 \"" + sql + "\"");
-        }
-
-        public void Dispose()
-        {
-            StandIn.Dispose();
         }
     }
 
@@ -66,13 +73,13 @@ namespace UpgradeTests
         [Fact]
         public void A5_UpgradesTheDatabaseThroughEachVersion()
         {
-            Assert.StartsWith("1.0.2.0\n", run.Sql("select fVer from sys_ConfigInfo"));
+            Assert.StartsWith("1.0.2.0\n", run.Sql("001", "select fVer from sys_ConfigInfo"));
             Assert.StartsWith("ID INTEGER\nfClothesName nvarchar(50)\nfPrice decimal(18,2)\nfColor nvarchar(20)\nsError=",
-                run.Sql("select name || ' ' || type from pragma_table_info('t_Clothes')"));
-            Assert.StartsWith("衬衫|10|白\n", run.Sql("select fClothesName, fPrice, fColor from t_Clothes"));
+                run.Sql("001", "select name || ' ' || type from pragma_table_info('t_Clothes')"));
+            Assert.StartsWith("衬衫|10|白\n", run.Sql("001", "select fClothesName, fPrice, fColor from t_Clothes"));
             Assert.StartsWith("6F9619FF-8B86-D011-B42D-00C04FC964FF|收衣单|Y|店长签字\n",
-                run.Sql("select t.Guid, t.fName, t.fNeedSignature, s.fName from sys_Template t join sys_SignatureType s on s.GUID = t.fSignatureGUID"));
-            Assert.StartsWith("全部|<工作列表>", run.Sql("select fName, fModuleXml from sys_ModuleRole"));
+                run.Sql("001", "select t.Guid, t.fName, t.fNeedSignature, s.fName from sys_Template t join sys_SignatureType s on s.GUID = t.fSignatureGUID"));
+            Assert.StartsWith("全部|<工作列表>", run.Sql("001", "select fName, fModuleXml from sys_ModuleRole"));
             var config = new XmlDocument();
             config.Load(Path.Combine(run.Dir, "ConfigInfo.xml"));
             Assert.Equal("1.0.2.0", config.DocumentElement.GetAttribute("软件版本"));
@@ -180,8 +187,8 @@ namespace UpgradeTests
             using (var standIn = new StandIn())
             {
                 Process p = AutoUpgradeTests.Start(standIn.NewAppFolder(), "admin wrong Laundry tray", true);
-                ProgramRun.Click("No");
-                ProgramRun.Click("Yes");
+                ProgramRun.Click("No", true);
+                ProgramRun.Click("Yes", true);
                 ProgramRun.AssertEnds(p);
                 string output = p.StandardOutput.ReadToEnd();
                 Assert.Contains("closed, visible=False\n显示升级进度, visible=True\n退出, visible=True\n", output);

@@ -63,7 +63,7 @@ namespace UpgradeTests
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end)
             {
-                foreach (string id in Run("xdotool", "search --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (string id in Run("xdotool", "search --onlyvisible --name .").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     if (Run("xdotool", "getwindowname " + id).Trim() == title)
                     {
@@ -81,14 +81,38 @@ namespace UpgradeTests
             string id = WaitWindow(title);
             Thread.Sleep(300);
             Run("xdotool", "windowfocus --sync " + id + " key " + keys);
+            WaitGone(id);
         }
 
-        /// <summary>Clicks the button (or other window) with that title.</summary>
-        public static void Click(string title)
+        /// <summary>Waits for an answered dialog's window to go, so that the next one is not taken for it.</summary>
+        static void WaitGone(string id)
+        {
+            for (int i = 0; i < 50 && Run("xdotool", "search --onlyvisible --name .").Contains(id); i++)
+            {
+                Thread.Sleep(200);
+            }
+        }
+
+        /// <summary>Clicks the button (or other window) with that title; a dialog's button is waited on until its dialog goes.</summary>
+        public static void Click(string title, bool closesDialog = false)
         {
             string id = WaitWindow(title);
             Thread.Sleep(300);
             Run("xdotool", "mousemove --window " + id + " 10 8 click 1");
+            if (closesDialog)
+            {
+                WaitGone(id);
+            }
+        }
+
+        /// <summary>Presses keys, or types text, into the focused window.</summary>
+        public static void Keys(string keys, string text = "")
+        {
+            Run("xdotool", "key " + keys);
+            if (text != "")
+            {
+                Run("xdotool", "type " + text);
+            }
         }
 
         public static void AssertEnds(Process p, int seconds = 60)

@@ -23,7 +23,7 @@ namespace UpgradeTests
             CopyFolder(Path.Combine(Repo, "stubs/UpgradeServer/sample/WebService"), Content);
             string args = Repo + "/stubs/UpgradeServer/bin/Debug/net10.0/UpgradeServer.dll --contentRoot " + Root
                 + " --urls http://127.0.0.1:" + WebPort + " --SqlPort=" + SqlPort + " --ContentFolder=WebService --DataFolder=data"
-                + " --SchemaFile=" + Repo + "/Database/LocalData.sql --DefaultKey=<3DES_KEY> --Projects:Laundry:Database=ServerData"
+                + " --SchemaFile=" + Repo + "/Database/LocalData.sql --DefaultKey=YOUR_3DES_KEY --Projects:Laundry:Database=ServerData"
                 + " --Projects:Laundry:Version=" + serverVersion + " --Projects:Laundry:Users:admin=123";
             server = Process.Start(new ProcessStartInfo("dotnet", args) { UseShellExecute = false, RedirectStandardOutput = true });
             server.OutputDataReceived += (s, e) => { };
