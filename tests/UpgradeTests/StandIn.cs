@@ -40,6 +40,7 @@ namespace UpgradeTests
                     Thread.Sleep(200);
                 }
             }
+            server.Kill();
             throw new TimeoutException("the stand-in did not start");
         }
 
