@@ -987,7 +987,7 @@ namespace AutoUpgrade
                 {
                     case "ACCESS":
                         string sDataPath = DataSource;
-                        if (!File.Exists(sDataPath))
+                        if (!File.Exists(Application.StartupPath + sDataPath))
                         {
                             throw new Exception("系统文件不完整!\n缺少本地数据库文件" + sDataPath + "!");
                         }
@@ -1072,8 +1072,9 @@ namespace AutoUpgrade
 		        SqlConnection ODBC_conn = null;
 		        try
 		        {
-		           ODBC_conn = CreateLocalConnectByDataType(out sError) as SqlConnection;
-                   if (ODBC_conn == null) { return null; }
+		           object objConn = CreateLocalConnectByDataType(out sError);
+		           ODBC_conn = objConn as SqlConnection;
+                   if (ODBC_conn == null) { if (objConn is IDbConnection) { ((IDbConnection)objConn).Close(); } return null; }
 		        }
 		        catch(Exception Err)
 		        {

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Net;
 using System.Collections;
 using System.Xml;
+using System.Text.RegularExpressions;
 using Upgrade;
 
 namespace AutoUpgrade
@@ -63,7 +64,7 @@ namespace AutoUpgrade
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.ApplicationExitCall)
+            if (e.CloseReason != CloseReason.ApplicationExitCall && e.CloseReason != CloseReason.WindowsShutDown)
             {
                 e.Cancel = true;
                 this.Visible = false;
@@ -578,6 +579,12 @@ namespace AutoUpgrade
 
             }
             xUpGradConfig = xUpgradeDoc.DocumentElement.SelectSingleNode("项[@版本='" + sVer + "']");
+            if (xUpGradConfig == null)
+            {
+                TempSystemSetXml.SetAttribute("软件版本", sServerVer);
+                TempSystemSetXml.OwnerDocument.Save(Application.StartupPath + "\\ConfigInfo.xml");
+                return true;
+            }
 
             if (!UpGradeVerFile(((XmlElement)xUpGradConfig), sServerVer, out sError))
             {
@@ -1029,12 +1036,12 @@ namespace AutoUpgrade
             {
                 if (xSqlConfig.ChildNodes[i].NodeType == XmlNodeType.Text)
                 {
-                    string xx = xSqlConfig.ChildNodes[i].OuterXml;
+                    string xx = xSqlConfig.ChildNodes[i].Value;
                     if (xx == "")
                     {
                         continue;
                     }
-                    xx = xx.Replace("GO", " ");
+                    xx = Regex.Replace(xx, @"^\s*GO\s*$", " ", RegexOptions.Multiline | RegexOptions.IgnoreCase);
                     XmlElement x = xRunSql.OwnerDocument.CreateElement("项");
                     x.InnerText = xx;
                     xRunSql.AppendChild(x);
@@ -1073,10 +1080,14 @@ namespace AutoUpgrade
                 }
             }
             objStreamSqlFile.Close();
+            if (strSql != "")
+            {
+                arSqlList.Add(strSql);
+            }
             try
             {
                 ExecuteCommand(arSqlList, out sError);
-                return true;
+                return sError == "";
             }
             catch (Exception e)
             {
@@ -1095,10 +1106,14 @@ namespace AutoUpgrade
                 {
                     strSql = strItemSql;
                     Common.LocalDataBase.GetDataSet(strItemSql, out sError);//执行SQL
-
+                    if (sError != "")
+                    {
+                        return;
+                    }
                 }
             }catch(Exception eError)
             {
+                sError = eError.Message;
                 Common.ErrorLog.CreatErrorFile(eError.Message+"\n执行的语句:"+strSql+" 可能有误!");
             }
         }
@@ -1241,6 +1256,7 @@ namespace AutoUpgrade
             }
             catch (Exception ex)
             {
+                sError = ex.Message;
                 Common.ErrorLog.AppendErrorInfo(ex.Message);
             }
             string[] GetAllFiles = new string[obs.Length];
@@ -1417,6 +1433,7 @@ namespace AutoUpgrade
                     statusBarPanel2.Text = "已下载：" + ChangeByte.ToString() + "K字节";
                     Application.DoEvents();
                 }
+                Print.EndInvoke(Iar);
                 FileInfo MoveFile = new FileInfo(SaveE);
                 MoveFile.MoveTo(FileSavePath);
             }
@@ -1425,6 +1442,10 @@ namespace AutoUpgrade
                 sError = ex.Message;
                 Common.ErrorLog.CreatErrorFile("数据同步出现错误：下载" + URL + "出现错误!\n" + sError);
                 return false;
+            }
+            finally
+            {
+                wc.Dispose();
             }
             return true;
         }

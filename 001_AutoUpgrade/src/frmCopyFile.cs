@@ -250,6 +250,7 @@ namespace AutoUpgrade
                 catch (Exception ex)
                 {
                     MessageBox.Show("文件" + d + "复制失败!\n" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
                 }
             }
 
@@ -392,7 +393,7 @@ namespace AutoUpgrade
                 {
                     gp[0].Kill();
                 }
-                catch { }
+                catch { return; }
 
                 System.Windows.Forms.Application.DoEvents();
                 gp = System.Diagnostics.Process.GetProcessesByName(sApplicationName);
