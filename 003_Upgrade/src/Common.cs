@@ -49,6 +49,10 @@ namespace Upgrade
                 }
             }
             string ConnectionString = WebServiceObject.GetServerConnectString(UserName, PassWord, ProjectNodeName, out sError);
+            if (sError != "")
+            {
+                throw new Exception("获取版本信息出现错误!\n" + sError);
+            }
 
             string sConfig = WebServiceObject.GetConnectConfig(ProjectNodeName, out sError);
             sConfig = Common.String.Decrypt3DES(sConfig);
@@ -462,10 +466,10 @@ namespace Upgrade
                 while (1 == 1)
                 {
                     FindIndex = CountStr.IndexOf(FindStr);
-                    if (FindIndex > 0)
+                    if (FindIndex >= 0 && FindStr != "")
                     {
                         CountNum++;
-                        CountStr = CountStr.Substring(FindIndex);
+                        CountStr = CountStr.Substring(FindIndex + FindStr.Length);
                     }
                     else
                     {
@@ -692,7 +696,7 @@ namespace Upgrade
                 {
                     case "ACCESS":
                         string sAccessDataBase = DataSource;
-                        if (File.Exists(sAccessDataBase) == false)
+                        if (File.Exists(Application.StartupPath + sAccessDataBase) == false)
                         {
                             throw new Exception("系统文件不完整!\n缺少本地数据库文件" + sAccessDataBase + "!");
                         }

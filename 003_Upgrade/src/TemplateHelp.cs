@@ -114,8 +114,10 @@ namespace Upgrade
 
 					dtsign=dssign.Tables[0];
 				}
-				catch
+				catch(Exception err)
 				{
+					sError=err.Message;
+					return false;
 				}
 
 			}

@@ -11,6 +11,7 @@ namespace Upgrade
     using Upgrade.CropWeb;
     using System.Net;
     using System.Diagnostics;
+    using System.Text.RegularExpressions;
     
     /// <summary>
     /// Summary description for Form1.
@@ -520,7 +521,8 @@ namespace Upgrade
             }
             catch
             {
-                throw new Exception("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError); ;
+                MessageBox.Show("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError, "信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return false;
             }
             if (sError != "")
             {
@@ -772,7 +774,10 @@ namespace Upgrade
             statusBar1.Panels[0].Text = "正在更新系统文件...";
             this.Refresh();
             //加载字符串
-            BeginLoadWebFile(GetNeedLoadFilesName, GetDownLoadFilesName, sPhotoNo, out sError);
+            if (!BeginLoadWebFile(GetNeedLoadFilesName, GetDownLoadFilesName, sPhotoNo, out sError))
+            {
+                throw new Exception(sError);
+            }
             //task5:更改版本数据
             //改为本地数据库版本修改
             string sCurrVer = sNowSoftVer;
@@ -1276,7 +1281,7 @@ namespace Upgrade
                 string sIsNull = "";
                 if (xColumnConfigChild.GetAttribute("允许空").ToUpper() == "N")
                 {
-                    sIsNull = "null";
+                    sIsNull = " not null";
                 }
                 if (sName == "")
                 {
@@ -1411,12 +1416,12 @@ namespace Upgrade
                 {
                     continue;
                 }
-                string xSql = xSqlConfig.ChildNodes[i].OuterXml;
+                string xSql = xSqlConfig.ChildNodes[i].Value;
                 if (xSql == "")
                 {
                     continue;
                 }
-                xSql = xSql.Replace("GO", " ");
+                xSql = Regex.Replace(xSql, @"^\s*GO\s*$", " ", RegexOptions.Multiline | RegexOptions.IgnoreCase);
                 XmlElement xRunTextSql = xRunSql.OwnerDocument.CreateElement("项");
                 xRunTextSql.InnerText = xSql;
                 xRunSql.AppendChild(xRunTextSql);
@@ -1458,6 +1463,10 @@ namespace Upgrade
                 strPreSql="";
             }
             objStreamReader.Close();
+            if (strPreSql != "")
+            {
+                objPreSqlList.Add(strPreSql);
+            }
 
             try
             {
@@ -1468,7 +1477,7 @@ namespace Upgrade
                 sError = e.Message;
                 return false;
             }
-            return true;
+            return sError == "";
         }
 
         /// <summary>
@@ -1485,10 +1494,15 @@ namespace Upgrade
                 {
                     showSql = cmd;
                     Common.LocalDataBase.GetDataSet(cmd, out sError);
+                    if (sError != "")
+                    {
+                        return;
+                    }
                 }
             }
             catch (Exception ex)
             {
+                sError = ex.Message;
                 Common.ErrorLog.CreatErrorFile(ex.Message + "\n执行的语句:" + showSql + " 可能有误!");
             }
              
@@ -1586,7 +1600,7 @@ namespace Upgrade
                 bool bCheave = CheckFileVer(URL.Replace(tbAppServer.Text + "/"+sGetServiceName+"/", "\\"), DirFile);
 
                 
-                if (!bCheave)
+                if (!bCheave && rbSelectUpdate.Checked == true)
                 {
 
                     Application.DoEvents();
@@ -1616,12 +1630,17 @@ namespace Upgrade
                     System.Windows.Forms.Application.DoEvents();
 
                 }
+                odlfile.EndInvoke(Result);
             }
             catch (System.Net.WebException WebErr)
             {
                 sError = WebErr.Message;
                 MessageBox.Show("下载" + URL + "出现错误!\n" + sError, "Error");
                 return false;
+            }
+            finally
+            {
+                GetWebClient.Dispose();
             }
             return true;
         }
