@@ -167,6 +167,31 @@ namespace UpgradeTests
             }
         }
 
+        /// <summary>A program file that is in use (here a running native program, which can't be written) is not overwritten.</summary>
+        [Fact]
+        public void A7_AFileThatCannotBeCopiedKeepsTheVersionFolder()
+        {
+            using (var standIn = new StandIn())
+            {
+                string dir = ReadyInstall(standIn);
+                File.WriteAllText(Path.Combine(dir, "1.0.2.0", "Helper"), "new");
+                File.Copy("/bin/sleep", Path.Combine(dir, "Helper"));
+                Process.Start("chmod", "+x " + Path.Combine(dir, "Helper")).WaitForExit();
+                Process helper = Process.Start(Path.Combine(dir, "Helper"), "600");
+                try
+                {
+                    Process p = AutoUpgradeTests.Start(dir, "admin 123 Laundry");
+                    ProgramRun.Answer("提示");
+                    ProgramRun.AssertEnds(p);
+                    Assert.True(File.Exists(Path.Combine(dir, "1.0.2.0", "Helper")));
+                }
+                finally
+                {
+                    helper.Kill();
+                }
+            }
+        }
+
         [Fact]
         public void A7_WithoutAMainProgramSettingItSaysSo()
         {

@@ -64,14 +64,17 @@ namespace UpgradeTests
             }
         }
 
-        [Fact]
-        public void A5_FileOnlyModeStepsTheVersionAndLeavesTheDatabase()
+        /// <summary>A local version listed in the upgrade file, and one that is not.</summary>
+        [Theory]
+        [InlineData("1.0.0.0")]
+        [InlineData("0.9.0.0")]
+        public void A5_FileOnlyModeStepsTheVersionAndLeavesTheDatabase(string localVersion)
         {
             using (var standIn = new StandIn())
             {
-                string dir = standIn.NewAppFolder(c => c.SetAttribute("版本位置", "F"));
+                string dir = standIn.NewAppFolder(c => { c.SetAttribute("版本位置", "F"); c.SetAttribute("软件版本", localVersion); });
                 string output = Start(dir, "admin 123 Laundry", true).StandardOutput.ReadToEnd();
-                Assert.Contains("lblLocal=本地版本：1.0.0.0", output);
+                Assert.Contains("lblLocal=本地版本：" + localVersion, output);
                 Assert.Contains("l_Complate=√ 完成", output);
                 var config = new XmlDocument();
                 config.Load(Path.Combine(dir, "ConfigInfo.xml"));
@@ -81,11 +84,14 @@ namespace UpgradeTests
             }
         }
 
-        /// <summary>A missing LoadFile.Xml, a missing project node and a failing statement each end the upgrade with their error.</summary>
+        /// <summary>
+        /// A missing LoadFile.Xml (the server's answer to its download), a missing project node and a failing statement
+        /// followed by one that works each end the upgrade with their error.
+        /// </summary>
         [Theory]
-        [InlineData("ConfigFile/LoadFile.Xml", null, "LoadFile.Xml")]
+        [InlineData("ConfigFile/LoadFile.Xml", null, "(404) Not Found")]
         [InlineData("ConfigFile/LoadFile.Xml", "<升级><Other /></升级>", "缺少项目“Laundry”的配置信息!")]
-        [InlineData("Upgrade/1.0.1.0/Sql/CreateClothes.sql", "CREATE TABLE t_Clothes (fName nvarchar(50)\nGO\n", "更新数据库错误!")]
+        [InlineData("Upgrade/1.0.1.0/Sql/CreateClothes.sql", "CREATE TABLE t_Clothes (fName nvarchar(50)\nGO\nCREATE TABLE t_Clothes (ID int, fName nvarchar(50), fPrice nvarchar(20), fOld nvarchar(20))\n", "更新数据库错误!")]
         public void ErrorsEndTheUpgrade(string file, string content, string error)
         {
             using (var standIn = new StandIn())

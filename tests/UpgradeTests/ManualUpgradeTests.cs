@@ -63,6 +63,17 @@ namespace UpgradeTests
         }
 
         [Fact]
+        public void U3_AnUnreachableServerIsToldAndTheWindowStays()
+        {
+            string dir = ProgramRun.NewAppFolder(true);
+            StandIn.EditConfig(dir, c => ((XmlElement)c.SelectSingleNode("应用层")).SetAttribute("名称", "http://127.0.0.1:1"));
+            Process p = SignIn(dir, "部分", "123");
+            ProgramRun.Answer("信息");
+            Assert.False(p.HasExited);
+            p.Kill();
+        }
+
+        [Fact]
         public void U4_TheSameVersionAsksWhetherToGoOn()
         {
             using (var standIn = new StandIn())
@@ -76,14 +87,44 @@ namespace UpgradeTests
             }
         }
 
+        /// <summary>An unversioned file, and a file of the same version as the server's.</summary>
         [Fact]
         public void U5_AllTakesTheFilesThatSelectiveSkips()
         {
             using (var standIn = new StandIn())
             {
                 string dir = OldInstall(standIn);
+                string library = Path.Combine(ProgramRun.Bin, "IWshRuntimeLibrary.dll");
+                File.Copy(library, Path.Combine(standIn.Content, "Laundry/Default/Same.dll"));
+                File.Copy(library, Path.Combine(dir, "Same.dll"));
+                File.AppendAllText(Path.Combine(dir, "Same.dll"), "old");
                 ProgramRun.AssertEnds(SignIn(dir, "全部", "123"));
                 Assert.Equal("Read me: the new version of the program.\n", File.ReadAllText(Path.Combine(dir, "ReadMe.txt")));
+                Assert.Equal(new FileInfo(library).Length, new FileInfo(Path.Combine(dir, "Same.dll")).Length);
+            }
+        }
+
+        /// <summary>
+        /// A file that the server does not serve (the stand-in serves no dot-file), and a failing statement followed by one that works: each stops the
+        /// upgrade with its message, and the main program is not started.
+        /// </summary>
+        [Theory]
+        [InlineData("Laundry/Default/.Refused.txt", "refused", "Error")]
+        [InlineData("Upgrade/1.0.1.0/Sql/CreateClothes.sql", "CREATE TABLE t_Clothes (fName nvarchar(50)\nGO\nCREATE TABLE t_Clothes (ID int, fName nvarchar(50), fPrice nvarchar(20), fOld nvarchar(20))\n", null)]
+        public void U6_ErrorsStopTheUpgrade(string file, string content, string firstDialog)
+        {
+            using (var standIn = new StandIn())
+            {
+                File.WriteAllText(Path.Combine(standIn.Content, file), content);
+                string dir = OldInstall(standIn);
+                Process p = SignIn(dir, "全部", "123");
+                if (firstDialog != null)
+                {
+                    ProgramRun.Answer(firstDialog);
+                }
+                ProgramRun.Answer("提示");
+                p.Kill();
+                Assert.False(File.Exists(Path.Combine(dir, "main.flag")), "the main program was started");
             }
         }
     }
