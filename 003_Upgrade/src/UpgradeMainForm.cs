@@ -1597,10 +1597,10 @@ namespace Upgrade
                 }
 
 
-                bool bCheave = CheckFileVer(URL.Replace(tbAppServer.Text + "/"+sGetServiceName+"/", "\\"), DirFile);
+                bool bCheave = rbSelectUpdate.Checked == false || CheckFileVer(URL.Replace(tbAppServer.Text + "/"+sGetServiceName+"/", "\\"), DirFile);
 
                 
-                if (!bCheave && rbSelectUpdate.Checked == true)
+                if (!bCheave)
                 {
 
                     Application.DoEvents();
