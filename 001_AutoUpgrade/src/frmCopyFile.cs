@@ -17,7 +17,7 @@ namespace AutoUpgrade
         private System.Windows.Forms.Label label1;
         private string sApplicationName = "";
         private ArrayList alSource = new ArrayList();
-        private ArrayList alDesc = new ArrayList();
+        private ArrayList alDest = new ArrayList();
         private Button button1;
 
         public frmCopyFile()
@@ -25,7 +25,7 @@ namespace AutoUpgrade
 			InitializeComponent();
 		}
 
-        private void frmCopyFile_Load(object sender, EventArgs e)
+        private void frmCopyFile_Shown(object sender, EventArgs e)
         {
             this.Visible = true;
 
@@ -220,7 +220,7 @@ namespace AutoUpgrade
         /// </summary>
         private bool CopyNewFile()
         {
-            if (alSource.Count != alDesc.Count)
+            if (alSource.Count != alDest.Count)
             {
                 MessageBox.Show("文件数量不匹配!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -230,7 +230,7 @@ namespace AutoUpgrade
             for (int i = 0; i < n; i++)
             {
                 string s = alSource[i].ToString();
-                string d = alDesc[i].ToString();
+                string d = alDest[i].ToString();
                 try
                 {
                     System.Windows.Forms.Application.DoEvents();
@@ -294,7 +294,7 @@ namespace AutoUpgrade
                 {
                     System.Windows.Forms.Application.DoEvents();
                     this.alSource.Add(file.FullName);
-                    this.alDesc.Add(sNewDir + "\\" + file.Name);
+                    this.alDest.Add(sNewDir + "\\" + file.Name);
                 }
                 catch (Exception ex)
                 {
@@ -372,7 +372,7 @@ namespace AutoUpgrade
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "开始更新文件";
             this.VisibleChanged += new System.EventHandler(this.frmCopyFile_VisibleChanged);
-            this.Shown += new System.EventHandler(this.frmCopyFile_Load);
+            this.Shown += new System.EventHandler(this.frmCopyFile_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
 
