@@ -248,13 +248,13 @@ namespace AutoUpgrade
         private bool BeginUpDate(string NowVer, XmlElement xConfigXml, string sServerVer, out string sError)
         {
             sError = "";
-            string sServerVer全新 = xConfigXml.GetAttribute("提示间隔");
-            int iel;
-            if (!int.TryParse(sServerVer全新, out iel))
+            string sInterval = xConfigXml.GetAttribute("提示间隔");
+            int iInterval;
+            if (!int.TryParse(sInterval, out iInterval))
             {
-                iel = 600000;
+                iInterval = 600000;
             }
-            timer1.Interval = iel;
+            timer1.Interval = iInterval;
             string ProgramePath = Application.StartupPath + "\\" + sServerVer;
             if (File.Exists(ProgramePath + "\\OK.FLAG"))
             {
@@ -325,14 +325,14 @@ namespace AutoUpgrade
                 isReturn= UpdateDataBase(xConfigXml, sServerVer);
                 if (isReturn)
                 {
-                    string sVer1 = xConfigXml.GetAttribute("软件版本");
-                    if (!Directory.Exists(Application.StartupPath + "\\" + sVer1))
+                    string sVer = xConfigXml.GetAttribute("软件版本");
+                    if (!Directory.Exists(Application.StartupPath + "\\" + sVer))
                     {
-                        Directory.CreateDirectory(Application.StartupPath + "\\" + sVer1);
+                        Directory.CreateDirectory(Application.StartupPath + "\\" + sVer);
                     }
-                    string savePath1 = Application.StartupPath + "\\" + sVer1 + "\\OK.FLAG";
-                    StreamWriter writer1 = new StreamWriter(savePath1);
-                    writer1.Close();
+                    string savePath = Application.StartupPath + "\\" + sVer + "\\OK.FLAG";
+                    StreamWriter writer = new StreamWriter(savePath);
+                    writer.Close();
                 }
                 l_DataBase.Font = new Font("微软雅黑", l_DataBase.Font.Size, FontStyle.Regular);
                 l_DataBase.Text = "√ " + l_DataBase.Tag.ToString();
@@ -591,8 +591,7 @@ namespace AutoUpgrade
                 return false;
             }
 
-            string sVer1 = ((XmlElement)xUpGradConfig).GetAttribute("版本");
-            TempSystemSetXml.SetAttribute("软件版本", sVer1);
+            TempSystemSetXml.SetAttribute("软件版本", ((XmlElement)xUpGradConfig).GetAttribute("版本"));
             TempSystemSetXml.OwnerDocument.Save(Application.StartupPath + "\\ConfigInfo.xml");
             xUpGradConfig = xUpGradConfig.NextSibling;
 
@@ -604,8 +603,7 @@ namespace AutoUpgrade
                     {
                         return false;
                     }
-                    string sVer2 = ((XmlElement)xUpGradConfig).GetAttribute("版本");
-                    TempSystemSetXml.SetAttribute("软件版本", sVer2);
+                    TempSystemSetXml.SetAttribute("软件版本", ((XmlElement)xUpGradConfig).GetAttribute("版本"));
                     TempSystemSetXml.OwnerDocument.Save(Application.StartupPath + "\\ConfigInfo.xml");
                 }
                 if (xUpGradConfig.NextSibling == null)
@@ -769,11 +767,11 @@ namespace AutoUpgrade
                             continue;
                         }
                         file.IsReadOnly = false;
-                        XmlDocument xMixerDoc = new XmlDocument();
-                        xMixerDoc.Load(file.FullName.ToString());
+                        XmlDocument xTemplateDoc = new XmlDocument();
+                        xTemplateDoc.Load(file.FullName);
                         if(file.Name.ToUpper()=="系统_工作列表.XML")
                         {
-                            TemplateHelp.SaveFunctionToServer(xMixerDoc.DocumentElement.OuterXml, false, false, out sError);
+                            TemplateHelp.SaveFunctionToServer(xTemplateDoc.DocumentElement.OuterXml, false, false, out sError);
                             if (sError == "")
                             {
                                 continue;
@@ -784,7 +782,7 @@ namespace AutoUpgrade
                                 return false;
                             }
                         }
-                        if (!TemplateHelp.SaveFrameToServer(xMixerDoc.DocumentElement, false, false, out sError))
+                        if (!TemplateHelp.SaveFrameToServer(xTemplateDoc.DocumentElement, false, false, out sError))
                         {
                             MessageBox.Show("模板“" + file.Name + "”保存失败!\n" + sError);
                         }
@@ -893,9 +891,9 @@ namespace AutoUpgrade
                     {
                         xFiledSql += " DEFAULT " + cDefalt + " WITH VALUES";
                     }
-                    XmlElement xx = xRunSql.OwnerDocument.CreateElement("项");
-                    xx.InnerText = xFiledSql;
-                    xRunSql.AppendChild(xx);
+                    XmlElement xRun = xRunSql.OwnerDocument.CreateElement("项");
+                    xRun.InnerText = xFiledSql;
+                    xRunSql.AppendChild(xRun);
                 }
             }
             return true;
@@ -930,9 +928,9 @@ namespace AutoUpgrade
                         }
                         xFiledSql = xFiledSql + "\n    ALTER TABLE " + TableName + " DROP COLUMN " + cName;
                     }
-                    XmlElement xx = xRunSql.OwnerDocument.CreateElement("项");
-                    xx.InnerText = xFiledSql;
-                    xRunSql.AppendChild(xx);
+                    XmlElement xRun = xRunSql.OwnerDocument.CreateElement("项");
+                    xRun.InnerText = xFiledSql;
+                    xRunSql.AppendChild(xRun);
 
                 }
             }
@@ -1006,9 +1004,9 @@ namespace AutoUpgrade
                         }
                         xFiledSql += " " + cEmep;
                     }
-                    XmlElement xx = xRunSql.OwnerDocument.CreateElement("项");
-                    xx.InnerText = xFiledSql;
-                    xRunSql.AppendChild(xx);
+                    XmlElement xRun = xRunSql.OwnerDocument.CreateElement("项");
+                    xRun.InnerText = xFiledSql;
+                    xRunSql.AppendChild(xRun);
 
                 }
             }
@@ -1036,15 +1034,15 @@ namespace AutoUpgrade
             {
                 if (xSqlConfig.ChildNodes[i].NodeType == XmlNodeType.Text)
                 {
-                    string xx = xSqlConfig.ChildNodes[i].Value;
-                    if (xx == "")
+                    string xSql = xSqlConfig.ChildNodes[i].Value;
+                    if (xSql == "")
                     {
                         continue;
                     }
-                    xx = Regex.Replace(xx, @"^\s*GO\s*$", " ", RegexOptions.Multiline | RegexOptions.IgnoreCase);
-                    XmlElement x = xRunSql.OwnerDocument.CreateElement("项");
-                    x.InnerText = xx;
-                    xRunSql.AppendChild(x);
+                    xSql = Regex.Replace(xSql, @"^\s*GO\s*$", " ", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                    XmlElement xRunTextSql = xRunSql.OwnerDocument.CreateElement("项");
+                    xRunTextSql.InnerText = xSql;
+                    xRunSql.AppendChild(xRunTextSql);
                 }
             }
             return true;
@@ -1208,7 +1206,7 @@ namespace AutoUpgrade
                     {
                         sDownWebFilePath = FolderName;
                         sDownWebServerName = ServerName;
-                        xDownWebFileXml = FolderXmlElement as XmlElement;
+                        xDownWebFileXml = FolderXmlElement;
                     }
                     else
                     {
@@ -1244,11 +1242,11 @@ namespace AutoUpgrade
 
             string SavePath = Application.StartupPath;
 
-            Object[] obs =new Object[0];
+            string[] GetAllFiles = new string[0];
             //获取文件列表
             try
             {
-                 obs = Garroto.GetPathFiles(FilePath, out sError);
+                 GetAllFiles = Garroto.GetPathFiles(FilePath, out sError);
                 if (sError != "")
                 {
                     Common.ErrorLog.AppendErrorInfo(sError);
@@ -1259,16 +1257,11 @@ namespace AutoUpgrade
                 sError = ex.Message;
                 Common.ErrorLog.AppendErrorInfo(ex.Message);
             }
-            string[] GetAllFiles = new string[obs.Length];
-            obs.CopyTo(GetAllFiles, 0);
 
             foreach (string ServerTempFile in GetAllFiles)
             {
-                string ServerFile = "";
-                string ServerFile1 = "";
-                ServerFile = ServerTempFile.Replace(LocalPath, ServerName);
-                ServerFile1 = ServerFile;
-                ServerFile1 = ServerFile1.Replace(ServerName+ FilePath, "");
+                string ServerFile = ServerTempFile.Replace(LocalPath, ServerName);
+                string LocalFile = ServerFile.Replace(ServerName+ FilePath, "");
                 switch (TempXml.Name)
                 {
                     case "公共项":
@@ -1282,10 +1275,10 @@ namespace AutoUpgrade
                                 break;
                             case "指定路径":
                                 string FilePatch = TempXml.GetAttribute("路径");
-                                ServerFile1 = FilePatch + ServerFile1;
+                                LocalFile = FilePatch + LocalFile;
                                 break;
                             case "":
-                                ServerFile1 = "\\Default" + ServerFile1;
+                                LocalFile = "\\Default" + LocalFile;
                                 break;
                             default:
                                 break;
@@ -1293,17 +1286,17 @@ namespace AutoUpgrade
                         break;
 
                 }
-                int end = ServerFile1.LastIndexOf("\\");
-                ServerFile1 = ServerFile1.Substring(0, end);
+                int end = LocalFile.LastIndexOf("\\");
+                LocalFile = LocalFile.Substring(0, end);
                 ServerFile = ServerFile.Replace("\\", "/");
                 GetNeedLoadFilesName.Add(ServerFile);//加到人列表中
                 if (sServerVer != "")
                 {
-                    GetDownLoadFilesName.Add(SavePath + "\\" + sServerVer + ServerFile1);
+                    GetDownLoadFilesName.Add(SavePath + "\\" + sServerVer + LocalFile);
                 }
                 else
                 {
-                    GetDownLoadFilesName.Add(SavePath +"\\"+ ServerFile1);
+                    GetDownLoadFilesName.Add(SavePath +"\\"+ LocalFile);
                     
                 }
             }
@@ -1417,8 +1410,8 @@ namespace AutoUpgrade
                 {
                     File.Delete(SaveE);
                 }
-                OnDownLoadFile Print = new OnDownLoadFile(wc.DownloadFile);
-                IAsyncResult Iar = Print.BeginInvoke(URL, SaveE, null, null);
+                OnDownLoadFile odlFile = new OnDownLoadFile(wc.DownloadFile);
+                IAsyncResult Iar = odlFile.BeginInvoke(URL, SaveE, null, null);
                 while (!Iar.IsCompleted)
                 {
                     decimal ChangeByte = 0;//已下载的字节数
@@ -1433,7 +1426,7 @@ namespace AutoUpgrade
                     statusBarPanel2.Text = "已下载：" + ChangeByte.ToString() + "K字节";
                     Application.DoEvents();
                 }
-                Print.EndInvoke(Iar);
+                odlFile.EndInvoke(Iar);
                 FileInfo MoveFile = new FileInfo(SaveE);
                 MoveFile.MoveTo(FileSavePath);
             }
@@ -1459,29 +1452,29 @@ namespace AutoUpgrade
             bool sIsNeedDown = true;
             AutoUpgrade.CropWeb.GarroToService Garroto = Common.GetWebServerSet(out sError);
 
-            string r;
+            string sWebVer;
 
             string SeverFile = URL;
             if (URL.IndexOf("/" + sGetServiceName+"/") > 0 && URL.IndexOf("http://") >= 0)
             {
-                SeverFile = SeverFile.Substring(SeverFile.IndexOf("/" + sGetServiceName + "/") + 12);
+                SeverFile = SeverFile.Substring(SeverFile.IndexOf("/" + sGetServiceName + "/") + ("/" + sGetServiceName + "/").Length);
             }
             SeverFile = SeverFile.Replace("/", "\\");
-            r = Garroto.GetFileVer(SeverFile, out sError);
-            if (r == null)
+            sWebVer = Garroto.GetFileVer(SeverFile, out sError);
+            if (sWebVer == null)
             {
-                r = "";
+                sWebVer = "";
             }
             if (File.Exists(Path))
             {
-                if (r == "" && sLocalVer == sServerVer && sLocalVer != "" && sServerVer != "")
+                if (sWebVer == "" && sLocalVer == sServerVer && sLocalVer != "" && sServerVer != "")
                 {
                     sIsNeedDown = false;
                 }
                 else
                 {
                     System.Diagnostics.FileVersionInfo LVer = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path);
-                    if (r == LVer.FileVersion || LVer.FileVersion == null)    //判断是否可以升级
+                    if (sWebVer == LVer.FileVersion || LVer.FileVersion == null)    //判断是否可以升级
                     {
                         sIsNeedDown = false;
                     }
@@ -1495,11 +1488,11 @@ namespace AutoUpgrade
                     if (File.Exists(sLocalFileName))
                     {
                         System.Diagnostics.FileVersionInfo LVer = System.Diagnostics.FileVersionInfo.GetVersionInfo(sLocalFileName);
-                        if (r == LVer.FileVersion && r != "")
+                        if (sWebVer == LVer.FileVersion && sWebVer != "")
                         {
                             sIsNeedDown = false;
                         }
-                        if (r == "" && sLocalVer == sServerVer && sLocalVer != "" && sServerVer != "")
+                        if (sWebVer == "" && sLocalVer == sServerVer && sLocalVer != "" && sServerVer != "")
                         {
                             sIsNeedDown = false;
                         }
