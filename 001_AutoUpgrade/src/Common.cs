@@ -63,14 +63,14 @@ namespace AutoUpgrade
             xDoc.XmlResolver = null;
             xDoc.LoadXml(sConnectConfig);
             XmlElement xRoot = xDoc.DocumentElement;
-            XmlElement xEndata = (XmlElement)xRoot.SelectSingleNode("本地数据");
-            if (xEndata == null)
+            XmlElement xLocalData = (XmlElement)xRoot.SelectSingleNode("本地数据");
+            if (xLocalData == null)
             {
                 return "";
             }
 
-            if (xEndata.GetAttribute("服务器") == "" || xEndata.GetAttribute("用户名") == ""
-                || xEndata.GetAttribute("位置") == "")
+            if (xLocalData.GetAttribute("服务器") == "" || xLocalData.GetAttribute("用户名") == ""
+                || xLocalData.GetAttribute("位置") == "")
             {
                 return "";
             }
@@ -660,7 +660,7 @@ namespace AutoUpgrade
                 ICryptoTransform DESEncrypt = DES.CreateEncryptor();   //实例化加密类
                 byte[] Buffer = System.Text.Encoding.Default.GetBytes(srcString);  //定义字节数组，用来存储要加密的srcString 
 
-                return Convert.ToBase64String(DESEncrypt.TransformFinalBlock(Buffer, 0, Buffer.Length)); ;  //指定加密的哪一部分和如何加密 
+                return Convert.ToBase64String(DESEncrypt.TransformFinalBlock(Buffer, 0, Buffer.Length));  //指定加密的哪一部分和如何加密 
             }
 
 
@@ -992,9 +992,8 @@ namespace AutoUpgrade
                             throw new Exception("系统文件不完整!\n缺少本地数据库文件" + sDataPath + "!");
                         }
 
-                        string ConnectString_Access = "Data Source=" + Application.StartupPath + sDataPath
+                        ConnectString = "Data Source=" + Application.StartupPath + sDataPath
                             + ";Provider=Microsoft.Jet.OLEDB.4.0;";
-                        ConnectString = ConnectString_Access;
                         break;
                     case "EXCEL":
                         string sDataPath_Excel = DataSource;
@@ -1003,9 +1002,8 @@ namespace AutoUpgrade
                         {
                             throw new Exception("系统文件不完整!\n缺少本地数据库文件" + sDataPath_Excel + "!");
                         }
-                        string ConnectString_Excel = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sDataPath_Excel
+                        ConnectString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sDataPath_Excel
                             + ";Extended Properties=Excel 8.0";
-                        ConnectString = ConnectString_Excel;
                         break;
                     case "SQL SERVER":
                         string ConnectString_SQL ="" ;
@@ -1164,9 +1162,7 @@ namespace AutoUpgrade
                         if (x_data == null) { return ""; }
                         string DataPath = x_data.GetAttribute("位置");
                         if (DataPath == "") { return ""; }
-                        string dataPath = "";
-                        dataPath = DataPath;
-                        return dataPath;
+                        return DataPath;
                     }
                 }
 
