@@ -567,13 +567,12 @@ namespace Upgrade
             //更新完成,执行web上的文件系统.exe文件
             string sUpPath = Application.StartupPath;
             string sPhotoNo = Common.GetNo();//取相馆编号
-            XmlElement xConfigXml1 = Common.GetSystemSetXml();
-            if (xConfigXml1 == null)
+            XmlElement xConfigXml = Common.GetSystemSetXml();
+            if (xConfigXml == null)
             {
                 MessageBox.Show("缺少系统本地配置文件ConfigInfo.Xml!请重新下载客户端程序!", "信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            XmlElement xConfigXml = xConfigXml1;
             string sFile = "";
             if (xConfigXml != null)
             {
@@ -585,14 +584,14 @@ namespace Upgrade
             }
 
             string sLoadFileXml = Application.StartupPath + "\\LoadFile.Xml";
-            string sConfigXmlXml = Application.StartupPath + "\\UpgradeConfig.xml";
+            string sUpgradeConfigXml = Application.StartupPath + "\\UpgradeConfig.xml";
             if (System.IO.File.Exists(sLoadFileXml))
             {
                 System.IO.File.Delete(sLoadFileXml);
             }
-            if (System.IO.File.Exists(sConfigXmlXml))
+            if (System.IO.File.Exists(sUpgradeConfigXml))
             {
-                System.IO.File.Delete(sConfigXmlXml);
+                System.IO.File.Delete(sUpgradeConfigXml);
             }
             if (System.IO.File.Exists(sFile))
             {
@@ -614,8 +613,8 @@ namespace Upgrade
                 return sGetServiceName;
             }
              
-            int GetIntEquals = sServerTempName.IndexOf("/");
-            sGetServiceName = sServerTempName.Substring(0, GetIntEquals);
+            int iIndex = sServerTempName.IndexOf("/");
+            sGetServiceName = sServerTempName.Substring(0, iIndex);
             return sGetServiceName;
         }
         #region UpDataSoft
@@ -630,7 +629,7 @@ namespace Upgrade
              
 
 
-            //task3:开始子更新主程序
+            //开始子更新主程序
             //读取更新配置文件
             XmlElement xConfigXml1 = Common.GetSystemSetXml();
             if (xConfigXml1 == null)
@@ -778,7 +777,7 @@ namespace Upgrade
             {
                 throw new Exception(sError);
             }
-            //task5:更改版本数据
+            //更改版本数据
             //改为本地数据库版本修改
             string sCurrVer = sNowSoftVer;
             try
@@ -821,22 +820,22 @@ namespace Upgrade
                     , ref System.Collections.ArrayList GetDownLoadFilesName
                     , out string sError)
         {
-            string sFileName = "";
+            string sServerLocalPath = "";
             sError = "";
             //字符串数组
             CropWeb.GarroToService ERS = null;
             try
             {
                 ERS = Common.GetWebServerSet(out sError);
-                sFileName = ERS.GetLocalPath();
+                sServerLocalPath = ERS.GetLocalPath();
             }
             catch
             {
-                throw new Exception("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError); ;
+                throw new Exception("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError);
             }
-            string sap = Application.StartupPath;//及当前相对应的本地路径
+            string sAppPath = Application.StartupPath;//及当前相对应的本地路径
             //取得WEB服务器上指定文件夹下的所有文件名称 //没文件时默认为空数组
-            object[] webfiles = new object[0];
+            string[] webfiles = new string[0];
             //需要下载的文件
             try
             {
@@ -851,17 +850,12 @@ namespace Upgrade
                 Common.ErrorLog.AppendErrorInfo(err.Message);
             }
 
-            string[] getwebfilessss = new string[webfiles.Length];
-            webfiles.CopyTo(getwebfilessss, 0);
             //获得更新文件名称
-            foreach (string sfilename in getwebfilessss)
+            foreach (string sfilename in webfiles)
             {
-                string sUpDataServer = "";
-                string sLocalPath = "";
-                sUpDataServer = sfilename.Replace(sFileName, ServerName);//目前的WEB路径
-                sLocalPath = sUpDataServer;
+                string sWebFile = sfilename.Replace(sServerLocalPath, ServerName);//目前的WEB路径
                 //去掉相对固定的文件目录
-                sLocalPath = sLocalPath.Replace(ServerName + FilePath, "");
+                string sLocalPath = sWebFile.Replace(ServerName + FilePath, "");
 
                 switch (PhotoNo == "" || TempXml.Name == "公共项")
                 {
@@ -899,15 +893,15 @@ namespace Upgrade
 
                 //去掉IIS中所在路径后缀
 
-                int EqualIntPath = sLocalPath.LastIndexOf("\\");
+                int iEnd = sLocalPath.LastIndexOf("\\");
 
 
-                sLocalPath = sLocalPath.Substring(0, EqualIntPath);
+                sLocalPath = sLocalPath.Substring(0, iEnd);
 
 
-                sUpDataServer = sUpDataServer.Replace("\\", "/");
-                GetNeedLoadFilesName.Add(sUpDataServer);
-                GetDownLoadFilesName.Add(sap + sLocalPath);
+                sWebFile = sWebFile.Replace("\\", "/");
+                GetNeedLoadFilesName.Add(sWebFile);
+                GetDownLoadFilesName.Add(sAppPath + sLocalPath);
                 
             }
         }
@@ -995,7 +989,7 @@ namespace Upgrade
                     break;
                 }
             }
-            System.Data.DataSet dsTemp = Common.LocalDataBase.GetDataSet("update sys_ConfigInfo set fVer='" + NowVer.Replace("'", "''") + "'", out sError);
+            Common.LocalDataBase.GetDataSet("update sys_ConfigInfo set fVer='" + NowVer.Replace("'", "''") + "'", out sError);
             if (sError != "")
             {
                 Common.ErrorLog.CreatErrorFile(sError);
@@ -1132,7 +1126,7 @@ namespace Upgrade
                 }
                 if (ChildNode.InnerText.Trim() != "")
                 {
-                    DataSet dsTemp = Common.LocalDataBase.GetDataSet(ChildNode.InnerText, out sError);
+                    Common.LocalDataBase.GetDataSet(ChildNode.InnerText, out sError);
                     if (sError != "")
                     {
                         return false;
@@ -1166,7 +1160,7 @@ namespace Upgrade
                         if(fileDoc.Exists==false)continue;
                         fileDoc.IsReadOnly = false;
                         XmlDocument xDoc = new XmlDocument();
-                        xDoc.Load(fileDoc.FullName.ToString());
+                        xDoc.Load(fileDoc.FullName);
                         if (fileDoc.Name.ToUpper() == "系统_工作列表.XML")
                         {
                             TemplateHelp.SaveFunctionToServer(xDoc.DocumentElement.OuterXml, false, false, out sError);
@@ -1562,8 +1556,8 @@ namespace Upgrade
 
             if (rbSelectUpdate.Checked == true)
             {
-                bool bCheave = CheckFileVer(URL, DirFile);
-                if (!bCheave)
+                bool bNeedDown = CheckFileVer(URL, DirFile);
+                if (!bNeedDown)
                 {
                     return true;
                 }
@@ -1597,10 +1591,10 @@ namespace Upgrade
                 }
 
 
-                bool bCheave = rbSelectUpdate.Checked == false || CheckFileVer(URL.Replace(tbAppServer.Text + "/"+sGetServiceName+"/", "\\"), DirFile);
+                bool bNeedDown = rbSelectUpdate.Checked == false || CheckFileVer(URL.Replace(tbAppServer.Text + "/"+sGetServiceName+"/", "\\"), DirFile);
 
                 
-                if (!bCheave)
+                if (!bNeedDown)
                 {
 
                     Application.DoEvents();
@@ -1649,7 +1643,7 @@ namespace Upgrade
         private bool CheckFileVer(string URL, string Path)
         {
             string sError = "";
-            bool bCheave = true;
+            bool bNeedDown = true;
             try
             {
                 string webFilePath = URL;
@@ -1673,22 +1667,22 @@ namespace Upgrade
                     System.Diagnostics.FileVersionInfo objFileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path);
                     if (webver == objFileVersion.FileVersion && webver != "")
                     {
-                        bCheave = false;
+                        bNeedDown = false;
                     }
                     else
                     {
                         if (webver == "" && rbSelectUpdate.Checked == true)
                         {
-                            bCheave = false;
+                            bNeedDown = false;
                         }
                     }
                 }
             }
             catch
             {
-                throw new Exception("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError); ;
+                throw new Exception("未能正确连接到WEB服务器!\n请检查网络是否通畅!" + sError);
             }
-            return bCheave;
+            return bNeedDown;
         }
         #endregion
 
