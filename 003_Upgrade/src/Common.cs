@@ -392,7 +392,7 @@ namespace Upgrade
                     }
                     else
                     {
-                        strReturn += sNumStr[(int)num[n]];
+                        strReturn += sNumStr[num[n]];
                         iHasZero++;
                     }
                     iZero = 1;
@@ -419,12 +419,12 @@ namespace Upgrade
                     num[0] = (byte)(lNumber / 10);
                     if (num[0] != 0)
                     {
-                        strReturn += sNumStr[(int)num[0]];
+                        strReturn += sNumStr[num[0]];
                         strReturn += sTailStr[0];
                     }
                     if (num[1] != 0)
                     {
-                        strReturn += sNumStr[(int)num[1]];
+                        strReturn += sNumStr[num[1]];
                         if (num[1] != 0)
                         {
                             strReturn += sTailStr[1];
@@ -498,16 +498,15 @@ namespace Upgrade
             private static string GetChineseName(string hz)
             {
                 string hzString = hz;
-                Byte[] hzByte = new Byte[2];
-                hzByte = System.Text.Encoding.Default.GetBytes(hzString);
+                Byte[] hzByte = System.Text.Encoding.Default.GetBytes(hzString);
                 if (hzByte.Length <= 1)//如果表示为单个英文字符
                 {
                     return hzString;
                 }
                 long iCode;
                 int iH, iL;
-                iH = (int)hzByte[0];
-                iL = (int)hzByte[1];
+                iH = hzByte[0];
+                iL = hzByte[1];
                 iCode = iH * 256 + iL;
                 if (iCode >= 45217 && iCode <= 45252)
                 {
@@ -834,9 +833,7 @@ namespace Upgrade
                         {
                             return "";
                         }
-                        string sPath = "";
-                        sPath = sAccessDataBasePath;
-                        return sPath;
+                        return sAccessDataBasePath;
                     }
                 }
                 public static bool IsMSDE
@@ -867,7 +864,6 @@ namespace Upgrade
                 {
                     get
                     {
-                        string DataBaseType = "";
                         XmlElement ConfigInfo = Common.GetSystemSetXml();
                         if (ConfigInfo == null)
                         {
