@@ -154,44 +154,44 @@ namespace Upgrade
 				return false;
 			}
 			//添加单据类型
-			string exportByte64=xSaveXml.GetAttribute("单据类型");
-			if(exportByte64!="")
+			string proofTypeName=xSaveXml.GetAttribute("单据类型");
+			if(proofTypeName!="")
 			{
-				string exportStr=Common.String.GetSimpleName(exportByte64);
-				string exportsql="select ID,fName,fCode from sys_ProofType where fCode='"+SqlText(exportStr)+"'";
-				DataTable dtExport=null;
+				string proofTypeCode=Common.String.GetSimpleName(proofTypeName);
+				string proofTypesql="select ID,fName,fCode from sys_ProofType where fCode='"+SqlText(proofTypeCode)+"'";
+				DataTable dtProofType=null;
 				if(!bSaveByHttp)
 				{
-					DataSet dsExport=Common.LocalDataBase.GetDataSet(exportsql,out sError);
-					if(dsExport==null)
+					DataSet dsProofType=Common.LocalDataBase.GetDataSet(proofTypesql,out sError);
+					if(dsProofType==null)
 						return true;
-					if(dsExport.Tables.Count<=0)
+					if(dsProofType.Tables.Count<=0)
 						return true;
-					dtExport=dsExport.Tables[0];
+					dtProofType=dsProofType.Tables[0];
 				}
-				if(dtExport!=null)
+				if(dtProofType!=null)
 				{
-					if(bAdd && dtExport.Rows.Count>0)
+					if(bAdd && dtProofType.Rows.Count>0)
 					{
 						if(bCoverInfo)
 						{
-							MessageBox.Show("模板已经保存成功!\n但是,单据类型“"+exportStr+"”已经存在!\n该模板类型将不会被添加进去！","提示",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+							MessageBox.Show("模板已经保存成功!\n但是,单据类型“"+proofTypeCode+"”已经存在!\n该模板类型将不会被添加进去！","提示",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 						}
 					}
 					else
 					{
-						if(dtExport.Rows.Count<=0)
+						if(dtProofType.Rows.Count<=0)
 						{
-							string exportInsertsql="insert into sys_ProofType(ID,fName,fCode) select (select isnull(max(id),0) + 1 from sys_ProofType),'"+SqlText(exportByte64)+"','"+SqlText(exportStr)+"' ";
-							dtExport=null;
+							string proofTypeInsertsql="insert into sys_ProofType(ID,fName,fCode) select (select isnull(max(id),0) + 1 from sys_ProofType),'"+SqlText(proofTypeName)+"','"+SqlText(proofTypeCode)+"' ";
+							dtProofType=null;
 							if(!bSaveByHttp)
 							{
-								DataSet dsExport=Common.LocalDataBase.GetDataSet(exportsql+";"+exportInsertsql,out sError);
-								if(dsExport==null)
+								DataSet dsProofType=Common.LocalDataBase.GetDataSet(proofTypesql+";"+proofTypeInsertsql,out sError);
+								if(dsProofType==null)
 									return true;
-								if(dsExport.Tables.Count<=0)
+								if(dsProofType.Tables.Count<=0)
 									return true;
-								dtExport=dsExport.Tables[0];
+								dtProofType=dsProofType.Tables[0];
 							}
 							if(sError!="")
 							{
